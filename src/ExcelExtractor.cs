@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using Microsoft.Office.Interop.Excel;
+using _Worksheet = Microsoft.Office.Interop.Excel._Worksheet;//引入Excel命名空间
+using _Workbook = Microsoft.Office.Interop.Excel._Workbook;
+using Application = Microsoft.Office.Interop.Excel.Application;
+
+namespace TextExtraction
+{
+    public class ExcelExtractor : FileFormat
+    {
+        public ExcelExtractor()
+        { }
+        /// <summary>
+        /// Walks every worksheet's used range and joins cell display text, two spaces after each
+        /// cell, CRLF after each row and a blank line after each sheet.
+        /// </summary>
+        public static string ExcelToString(string sFileName)
+        {
+            string strExcel = "";
+
+            // Any failure returns whatever text was built so far, so a partly read workbook gives
+            // partial text rather than an exception.
+            try
+            {
+                object missing = Type.Missing;
+                object file = sFileName;
+
+                #region
+                Application app = new ApplicationClass();
+
+                Workbook wbook = app.Workbooks.Open(file.ToString(), missing, missing, missing, missing, missing, missing,
+                                missing, missing, missing, missing, missing, missing, missing, missing);
+                int worksheet = wbook.Worksheets.Count;
+
+                int r, c;
+
+                int iRowStart = 0, iColStart;
+                r = iRowStart;
+                c = iColStart=0;
+                // 遍历该区域内的所有单元
+                int irowAllCount = 0;
+                int icolAllCount = 0;
+                for (int sheet = 1; sheet <= worksheet; sheet++)
+                {
+                    Worksheet wSheet = (Worksheet)wbook.Worksheets[sheet];
+                    irowAllCount = wSheet.UsedRange.Cells.Rows.Count;
+                    icolAllCount = wSheet.UsedRange.Cells.Columns.Count;
+                    // Row and column starts are moved back by one when the used range does not
+                    // begin at 1, e.g. a range starting at row 3 with 4 rows reads rows 2 to 5.
+                    iRowStart = wSheet.UsedRange.Cells.Row > 1 ? wSheet.UsedRange.Cells.Row - 1 : wSheet.UsedRange.Cells.Row;
+                    iColStart = wSheet.UsedRange.Cells.Column > 1 ? wSheet.UsedRange.Cells.Column - 1 : wSheet.UsedRange.Cells.Column;
+
+                    for (r = iRowStart; r < irowAllCount + iRowStart; r++)
+                    {
+                        for (c = iColStart; c < (icolAllCount + iColStart); c++)
+                        {
+                            // Text gives the cell as displayed, so numbers come out formatted and
+                            // an empty cell still adds its two-space separator.
+                            string name = ((wSheet.UsedRange.Cells[r, c] as Range).Text).ToString() + "  ";
+                            strExcel += name;
+                        }
+                        strExcel += "\r\n";
+                    }
+                    strExcel += "\r\n";
+                }
+                // Quit is reached only on success; when an exception is thrown the Excel instance
+                // stays open.
+                app.Quit();
+                #endregion
+            }
+            catch (Exception)
+            {
+                return strExcel;
+            }
+            
+            return strExcel;
+            
+        }
+
+        /// <summary>
+        /// Writes the extracted text to sSaveName, creating or overwriting it; failures inside
+        /// extraction leave at most partial text in the file.
+        /// </summary>
+        public static void ExcelToString(string sFileName, string sSaveName)
+        {
+            using (StreamWriter outputfile = new StreamWriter(sSaveName))
+            {
+                outputfile.WriteLine(ExcelToString(sFileName));
+            }
+        }
+
+        #region member
+        /// <summary>
+        /// 重写父类的方法
+        /// </summary>
+        /// <param name="sFileName"></param>
+        /// <returns></returns>
+        public override string FileToString(string sFileName)
+        {
+            return ExcelToString(sFileName);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using Microsoft.Office.Interop.PowerPoint;
+using MSPPT = Microsoft.Office.Interop.PowerPoint.Application;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+using Microsoft.Office.Core;
+
+namespace TextExtraction
+{
+    public class PPTExtractor : FileFormat
+    {
+        public PPTExtractor()
+        {}
+
+        #region method
+        public static void PPTToString(string sFileName, string sSaveName)
+        {
+            using (StreamWriter outputfile = new StreamWriter(sSaveName))
+            {
+                outputfile.WriteLine(PPTToString(sFileName));
+            }
+        }
+
+        /// <summary>
+        /// Collects text from every shape on each slide and then from its notes page, joined with
+        /// no separator between shapes or slides.
+        /// </summary>
+        public static string PPTToString(string sFileName)
+        {
+            string strPPT = "";
+
+            try
+            {
+                PowerPoint.Application app = new PowerPoint.ApplicationClass();
+                // Opened read-only and without a window; the three flags are ReadOnly, Untitled
+                // and WithWindow.
+                PowerPoint.Presentation presentation = app.Presentations.Open(sFileName,
+                            MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoFalse);
+                PowerPoint.TextRange robj;
+                foreach (PowerPoint.Slide master in presentation.Slides)
+                {
+                    foreach (PowerPoint.Shape shape in master.Shapes)
+                    {
+                        // Shapes without a text frame can throw on TextFrame, which ends the loop
+                        // through the catch and returns the text gathered so far.
+                        if ((shape.TextFrame.HasText.Equals(MsoTriState.msoTrue)))
+                        {
+                            robj = shape.TextFrame.TextRange;
+                            strPPT += robj.Text;
+                        }
+                    }
+                    foreach (PowerPoint.Shape shape in master.NotesPage.Shapes)
+                    {
+                        if (shape.TextFrame.HasText.Equals(MsoTriState.msoTrue))
+                        {
+                            strPPT += shape.TextFrame.TextRange.Text;
+                        }
+                    }
+                }
+                // Close and Quit run only on success; after an exception the PowerPoint instance
+                // stays open.
+                presentation.Close();
+                app.Quit();
+            }
+            catch (Exception)
+            {
+                return strPPT;
+            }
+            return strPPT;
+        }
+        #endregion
+
+        #region member
+        /// <summary>
+        /// 重写父类的方法
+        /// </summary>
+        /// <param name="sFileName"></param>
+        /// <returns></returns>
+        public override string FileToString(string sFileName)
+        {
+            return PPTToString(sFileName);
+        }
+        #endregion
+    }
+}
