@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace TextExtraction.Tests
+{
+    public class TextExtractorTests
+    {
+        private static string Sample(string name)
+        {
+            return Path.Combine(AppContext.BaseDirectory, "data", name);
+        }
+
+        private static string Extract(string path)
+        {
+            return new TextExtractor(path).GetString(path);
+        }
+
+        private static string TempFile(string extension, string content)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + extension);
+            File.WriteAllText(path, content);
+            return path;
+        }
+
+        [Fact]
+        public void PlainTextJoinsLinesForTxtAndUnknownExtensions()
+        {
+            Assert.Equal("first linesecond line", Extract(TempFile(".txt", "first line\r\nsecond line\n")));
+            Assert.Equal("a,bc,d", Extract(TempFile(".csv", "a,b\nc,d")));
+            Assert.Null(Extract(TempFile(".txt", "")));
+        }
+
+        [Fact]
+        public void HtmlDropsScriptsAndTagsAndDecodesEntities()
+        {
+            string page = "<html><head><script type=\"text/javascript\">var x = 1;</script></head>\n"
+                + "<body><p>Fish &amp; chips &lt;hot&gt; &quot;now&quot;&nbsp;&copy;</p></body></html>";
+            Assert.Equal("Fish & chips <hot> \"now\" \xa9", Extract(TempFile(".HTML", page)));
+        }
+
+        [Fact]
+        public void PdfGivesEachLine()
+        {
+            Assert.Equal("Watering schedule\nEvery Tuesday at dawn", Extract(Sample("sample.pdf")));
+        }
+
+        [Fact]
+        public void ExcelGivesCellsRowBySheet()
+        {
+            Assert.StartsWith("Name  Qty  \r\nTulip  40  \r\n\r\n", Extract(Sample("sample.xls")));
+        }
+
+        [Fact]
+        public void PdfToStringWritesTheTextToAFile()
+        {
+            string saved = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+            PDFExtractor.PdfToString(Sample("sample.pdf"), saved);
+            Assert.Equal("Watering schedule\nEvery Tuesday at dawn" + Environment.NewLine, File.ReadAllText(saved));
+        }
+
+        [Fact]
+        public void MissingFileGivesEmptyText()
+        {
+            Assert.Equal("", Extract(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf")));
+        }
+    }
+}
