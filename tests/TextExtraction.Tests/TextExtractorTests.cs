@@ -51,6 +51,17 @@ namespace TextExtraction.Tests
             Assert.StartsWith("Name  Qty  \r\nTulip  40  \r\n\r\n", Extract(Sample("sample.xls")));
         }
 
+        /// <summary>
+        /// sample-crafted.doc is sample.doc with its one piece turned into 8-bit Windows-1252 text
+        /// ("300 euros" made "\u20ac 300 net").
+        /// </summary>
+        [Fact]
+        public void WordGivesParagraphsFromUtf16And8BitPieces()
+        {
+            Assert.Equal("Minutes of the garden committee\rCaf\xe9 budget approved: 300 euros\r", Extract(Sample("sample.doc")));
+            Assert.Equal("Minutes of the garden committee\rCaf\xe9 budget approved: \u20ac 300 net\r", Extract(Sample("sample-crafted.doc")));
+        }
+
         [Fact]
         public void PdfToStringWritesTheTextToAFile()
         {
