@@ -62,6 +62,18 @@ namespace TextExtraction.Tests
             Assert.Equal("Minutes of the garden committee\rCaf\xe9 budget approved: \u20ac 300 net\r", Extract(Sample("sample-crafted.doc")));
         }
 
+        /// <summary>
+        /// sample-crafted.ppt is sample.ppt with slide 1's title made a TextBytesAtom and a text atom
+        /// for slide 2 put in the slide list.
+        /// </summary>
+        [Fact]
+        public void PowerPointGivesEachSlidesShapesThenItsNotes()
+        {
+            Assert.Equal("Spring planPlant tulipsAsk about bulbsSummer plan", Extract(Sample("sample.ppt")));
+            Assert.Equal("Spring plan for caf\xe9s!Plant tulipsAsk about bulbsBring roses and sweet herbs.Summer plan",
+                Extract(Sample("sample-crafted.ppt")));
+        }
+
         [Fact]
         public void PdfToStringWritesTheTextToAFile()
         {
