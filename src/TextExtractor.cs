@@ -20,9 +20,9 @@ namespace TextExtraction
         }
 
         /// <summary>
-        /// strContent is a value parameter, so the extracted text never reaches the caller.
+        /// strContent receives the extracted text.
         /// </summary>
-        public TextExtractor(string strFilename, string strContent)
+        public TextExtractor(string strFilename, out string strContent)
             : this(strFilename)
         {
             strContent = GetString(strFilename);
@@ -30,11 +30,12 @@ namespace TextExtraction
 
         #region method
         /// <summary>
-        /// Throws NullReferenceException when built with the parameterless constructor, since no
-        /// reader is chosen.
+        /// When built with the parameterless constructor, the reader is picked from sFileName.
         /// </summary>
         public string GetString(string sFileName)
         {
+            if (fileFormat == null)
+                SelectFileFormat(sFileName);
             return fileFormat.FileToString(sFileName);
         }
 

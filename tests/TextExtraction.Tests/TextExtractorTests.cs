@@ -83,6 +83,15 @@ namespace TextExtraction.Tests
         }
 
         [Fact]
+        public void EveryConstructorGivesTheText()
+        {
+            string path = Sample("sample.pdf");
+            new TextExtractor(path, out string text);
+            Assert.Equal("Watering schedule\nEvery Tuesday at dawn", text);
+            Assert.Equal(text, new TextExtractor().GetString(path));
+        }
+
+        [Fact]
         public void MissingFileGivesEmptyText()
         {
             Assert.Equal("", Extract(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf")));
