@@ -46,10 +46,8 @@ namespace TextExtraction
                     Worksheet wSheet = (Worksheet)wbook.Worksheets[sheet];
                     irowAllCount = wSheet.UsedRange.Cells.Rows.Count;
                     icolAllCount = wSheet.UsedRange.Cells.Columns.Count;
-                    // Row and column starts are moved back by one when the used range does not
-                    // begin at 1, e.g. a range starting at row 3 with 4 rows reads rows 2 to 5.
-                    iRowStart = wSheet.UsedRange.Cells.Row > 1 ? wSheet.UsedRange.Cells.Row - 1 : wSheet.UsedRange.Cells.Row;
-                    iColStart = wSheet.UsedRange.Cells.Column > 1 ? wSheet.UsedRange.Cells.Column - 1 : wSheet.UsedRange.Cells.Column;
+                    // Cells counts from the used range's own top-left cell, which is [1, 1].
+                    iRowStart = iColStart = 1;
 
                     for (r = iRowStart; r < irowAllCount + iRowStart; r++)
                     {

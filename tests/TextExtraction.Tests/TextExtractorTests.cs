@@ -48,7 +48,7 @@ namespace TextExtraction.Tests
         [Fact]
         public void ExcelGivesCellsRowBySheet()
         {
-            Assert.StartsWith("Name  Qty  \r\nTulip  40  \r\n\r\n", Extract(Sample("sample.xls")));
+            Assert.Equal("Name  Qty  \r\nTulip  40  \r\n\r\nC4  D4  \r\n\r\n", Extract(Sample("sample.xls")));
         }
 
         /// <summary>
