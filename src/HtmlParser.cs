@@ -41,7 +41,8 @@ namespace TextExtraction
         /// <summary>
         /// Strips scripts and tags, then comment markers, then replaces a few named and numeric
         /// entities; order matters because tag removal runs before entity decoding, so an encoded
-        /// less-than sign survives as text.
+        /// less-than sign survives as text, and the ampersand is decoded after the other named
+        /// entities, so each entity is decoded once.
         /// </summary>
         public static string HtmlToString(string sFileName)
         {
@@ -56,8 +57,6 @@ namespace TextExtraction
             strText = Regex.Replace(strText, @"<!--.*", "", RegexOptions.Singleline);
             //替换特殊字符
             strText = Regex.Replace(strText, @"&(quot|#34);", @"""", RegexOptions.Singleline);
-            // Ampersand is decoded before lt and gt, so an input of "&amp;lt;" ends up as "<".
-            strText = Regex.Replace(strText, @"&(amp|#38);", @"&", RegexOptions.Singleline);
             strText = Regex.Replace(strText, @"&(lt|#60);", @"<", RegexOptions.Singleline);
             strText = Regex.Replace(strText, @"&(gt|#62);", @">", RegexOptions.Singleline);
             strText = Regex.Replace(strText, @"&(nbsp|#160);", @" ", RegexOptions.Singleline);
@@ -65,6 +64,7 @@ namespace TextExtraction
             strText = Regex.Replace(strText, @"&(cent|#162);", "\xa2", RegexOptions.Singleline);
             strText = Regex.Replace(strText, @"&(pound|#163);", "\xa3", RegexOptions.Singleline);
             strText = Regex.Replace(strText, @"&(copy|#169);", "\xa9", RegexOptions.Singleline);
+            strText = Regex.Replace(strText, @"&(amp|#38);", @"&", RegexOptions.Singleline);
             // Runs last, so any numeric entity not mapped above is dropped rather than decoded.
             strText = Regex.Replace(strText, @"&#(\d+);", "", RegexOptions.Singleline);
 

@@ -35,8 +35,8 @@ namespace TextExtraction.Tests
         public void HtmlDropsScriptsAndTagsAndDecodesEntities()
         {
             string page = "<html><head><script type=\"text/javascript\">var x = 1;</script></head>\n"
-                + "<body><p>Fish &amp; chips &lt;hot&gt; &quot;now&quot;&nbsp;&copy;</p></body></html>";
-            Assert.Equal("Fish & chips <hot> \"now\" \xa9", Extract(TempFile(".HTML", page)));
+                + "<body><p>Fish &amp; chips &lt;hot&gt; &quot;now&quot;&nbsp;&copy; &amp;lt;</p></body></html>";
+            Assert.Equal("Fish & chips <hot> \"now\" \xa9 &lt;", Extract(TempFile(".HTML", page)));
         }
 
         [Fact]
