@@ -3,6 +3,7 @@
 // reader, and has only the members that WordExtractor calls.
 using System;
 using System.Text;
+using NPOI.POIFS.FileSystem;
 
 namespace Microsoft.Office.Interop.Word
 {
@@ -28,7 +29,7 @@ namespace Microsoft.Office.Interop.Word
             ref object unused9, ref object unused10, ref object unused11, ref object unused12, ref object unused13,
             ref object unused14, ref object unused15)
         {
-            var fileSystem = OleStreams.Open((string)FileName);
+            POIFSFileSystem fileSystem = OleStreams.Open((string)FileName);
             byte[] word = fileSystem.Read("WordDocument");
             // Bit 0x0200 of the FIB flags names the table stream.
             byte[] table = fileSystem.Read((BitConverter.ToUInt16(word, 0x0A) & 0x0200) != 0 ? "1Table" : "0Table");
