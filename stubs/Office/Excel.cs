@@ -1,7 +1,6 @@
 // Stand-in for Excel automation: Excel is a host program these machines lack, so this reads .xls
 // workbooks through NPOI's HSSF, with only the members that ExcelExtractor calls.
 using System;
-using System.IO;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 
@@ -30,10 +29,7 @@ namespace Microsoft.Office.Interop.Excel
             object unused5, object unused6, object unused7, object unused8, object unused9, object unused10,
             object unused11, object unused12, object unused13, object unused14)
         {
-            using (FileStream stream = File.OpenRead(Filename))
-            {
-                return new Workbook { Worksheets = new Sheets(new HSSFWorkbook(stream)) };
-            }
+            return new Workbook { Worksheets = new Sheets(new HSSFWorkbook(OleStreams.Open(Filename))) };
         }
     }
 
