@@ -46,7 +46,7 @@ namespace TextExtraction
         /// </summary>
         public static string HtmlToString(string sFileName)
         {
-            string strText = OpenHtml(sFileName);
+            string strText = OpenHtml(sFileName) ?? "";
             // Singleline lets the lazy pattern span lines, though lines are already joined by
             // OpenHtml.
             strText = Regex.Replace(strText, @"<script[^>]*?>.*?</script>", @"", RegexOptions.Singleline);

@@ -37,6 +37,7 @@ namespace TextExtraction.Tests
             string page = "<html><head><script type=\"text/javascript\">var x = 1;</script></head>\n"
                 + "<body><p>Fish &amp; chips &lt;hot&gt; &quot;now&quot;&nbsp;&copy; &amp;lt;</p></body></html>";
             Assert.Equal("Fish & chips <hot> \"now\" \xa9 &lt;", Extract(TempFile(".HTML", page)));
+            Assert.Equal("", Extract(TempFile(".htm", "")));
         }
 
         [Fact]
