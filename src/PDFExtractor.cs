@@ -17,16 +17,21 @@ namespace TextExtraction
         /// <returns></returns>
         public static string PdfToString(string sFileName)
         {
+            PDDocument doc = null;
             try
             {
-                // The loaded document is never closed here.
-                PDDocument doc = PDDocument.load(sFileName);
+                doc = PDDocument.load(sFileName);
                 PDFTextStripper stripper = new PDFTextStripper();
                 return stripper.getText(doc); 
             }
             catch (Exception)
             {
                 return "";
+            }
+            finally
+            {
+                if (doc != null)
+                    doc.close();
             }
         }
 

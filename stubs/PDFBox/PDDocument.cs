@@ -15,5 +15,13 @@ namespace org.pdfbox.pdmodel
         {
             return new PDDocument { Document = PdfDocument.Open(fileName) };
         }
+
+        /// <summary>
+        /// Releases the document.
+        /// </summary>
+        public void close()
+        {
+            Document.Dispose();
+        }
     }
 }
