@@ -21,13 +21,14 @@ namespace TextExtraction
 
             // Any failure returns whatever text was built so far, so a partly read workbook gives
             // partial text rather than an exception.
+            Application app = null;
             try
             {
                 object missing = Type.Missing;
                 object file = sFileName;
 
                 #region
-                Application app = new ApplicationClass();
+                app = new ApplicationClass();
 
                 Workbook wbook = app.Workbooks.Open(file.ToString(), missing, missing, missing, missing, missing, missing,
                                 missing, missing, missing, missing, missing, missing, missing, missing);
@@ -62,14 +63,16 @@ namespace TextExtraction
                     }
                     strExcel += "\r\n";
                 }
-                // Quit is reached only on success; when an exception is thrown the Excel instance
-                // stays open.
-                app.Quit();
                 #endregion
             }
             catch (Exception)
             {
                 return strExcel;
+            }
+            finally
+            {
+                if (app != null)
+                    app.Quit();
             }
             
             return strExcel;
