@@ -20,19 +20,21 @@ namespace TextExtraction
         public static string WordToString(string sFileName)
         {
             string strWord = "";
+            Microsoft.Office.Interop.Word.ApplicationClass wordApp = null;
+            Microsoft.Office.Interop.Word.Document doc = null;
+            object missing = System.Reflection.Missing.Value;
 
             try
             {
-                Microsoft.Office.Interop.Word.ApplicationClass wordApp = new Microsoft.Office.Interop.Word.ApplicationClass();
+                wordApp = new Microsoft.Office.Interop.Word.ApplicationClass();
                 object file = sFileName;
-                object missing = System.Reflection.Missing.Value;
-                Microsoft.Office.Interop.Word.Document doc = wordApp.Documents.Open(ref file,
+                doc = wordApp.Documents.Open(ref file,
                 ref missing, ref missing, ref missing, ref missing, ref missing,
                 ref missing, ref missing, ref missing, ref missing, ref missing,
                 ref missing, ref missing, ref missing, ref missing, ref missing);
 
-                // Word is made visible and neither the document nor the application is closed, so
-                // every call leaves a Word instance running.
+                // Word is made visible; the document and Word are closed below, whether the text
+                // is read or not.
                 wordApp.ShowMe();
 
                 strWord = doc.Content.Text;
@@ -40,6 +42,13 @@ namespace TextExtraction
             catch (Exception)
             {
                 return strWord;
+            }
+            finally
+            {
+                if (doc != null)
+                    doc.Close(ref missing, ref missing, ref missing);
+                if (wordApp != null)
+                    wordApp.Quit(ref missing, ref missing, ref missing);
             }
             return strWord;
 

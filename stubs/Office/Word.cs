@@ -16,6 +16,12 @@ namespace Microsoft.Office.Interop.Word
         /// </summary>
         public void ShowMe()
         { }
+
+        /// <summary>
+        /// No Word instance runs here, so there is nothing to end; the arguments are unused.
+        /// </summary>
+        public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
+        { }
     }
 
     public class Documents
@@ -61,6 +67,12 @@ namespace Microsoft.Office.Interop.Word
     public class Document
     {
         public Range Content { get; internal set; }
+
+        /// <summary>
+        /// The file was read whole when it was opened, so nothing is held; the arguments are unused.
+        /// </summary>
+        public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
+        { }
     }
 
     public class Range
