@@ -28,13 +28,15 @@ namespace TextExtraction
         public static string PPTToString(string sFileName)
         {
             string strPPT = "";
+            PowerPoint.Application app = null;
+            PowerPoint.Presentation presentation = null;
 
             try
             {
-                PowerPoint.Application app = new PowerPoint.ApplicationClass();
+                app = new PowerPoint.ApplicationClass();
                 // Opened read-only and without a window; the three flags are ReadOnly, Untitled
                 // and WithWindow.
-                PowerPoint.Presentation presentation = app.Presentations.Open(sFileName,
+                presentation = app.Presentations.Open(sFileName,
                             MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoFalse);
                 PowerPoint.TextRange robj;
                 foreach (PowerPoint.Slide master in presentation.Slides)
@@ -57,14 +59,17 @@ namespace TextExtraction
                         }
                     }
                 }
-                // Close and Quit run only on success; after an exception the PowerPoint instance
-                // stays open.
-                presentation.Close();
-                app.Quit();
             }
             catch (Exception)
             {
                 return strPPT;
+            }
+            finally
+            {
+                if (presentation != null)
+                    presentation.Close();
+                if (app != null)
+                    app.Quit();
             }
             return strPPT;
         }
