@@ -43,9 +43,9 @@ namespace TextExtraction
                 {
                     foreach (PowerPoint.Shape shape in master.Shapes)
                     {
-                        // Shapes without a text frame can throw on TextFrame, which ends the loop
-                        // through the catch and returns the text gathered so far.
-                        if ((shape.TextFrame.HasText.Equals(MsoTriState.msoTrue)))
+                        // Shapes without a text frame, such as pictures, throw on TextFrame, so
+                        // they are skipped.
+                        if (shape.HasTextFrame.Equals(MsoTriState.msoTrue) && (shape.TextFrame.HasText.Equals(MsoTriState.msoTrue)))
                         {
                             robj = shape.TextFrame.TextRange;
                             strPPT += robj.Text;
@@ -53,7 +53,7 @@ namespace TextExtraction
                     }
                     foreach (PowerPoint.Shape shape in master.NotesPage.Shapes)
                     {
-                        if (shape.TextFrame.HasText.Equals(MsoTriState.msoTrue))
+                        if (shape.HasTextFrame.Equals(MsoTriState.msoTrue) && shape.TextFrame.HasText.Equals(MsoTriState.msoTrue))
                         {
                             strPPT += shape.TextFrame.TextRange.Text;
                         }

@@ -1,6 +1,6 @@
 // Stand-in for PowerPoint automation: PowerPoint is a host program these machines lack, so this
-// reads the slides' and notes' text of a PowerPoint 97-2003 .ppt, with NPOI's POIFS as the OLE2
-// container reader, and has only the members that PPTExtractor calls.
+// reads the slides' and notes' text and pictures of a PowerPoint 97-2003 .ppt, with NPOI's POIFS as
+// the OLE2 container reader, and has only the members that PPTExtractor calls.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -93,6 +93,9 @@ namespace Microsoft.Office.Interop.PowerPoint
                     case 0x0FA8: // TextBytesAtom
                         shapes?.Add(new Shape(Encoding.GetEncoding(28591).GetString(data, body, pos - body)));
                         break;
+                    case 0xF00A when instance == 75: // OfficeArtFSP of a picture frame: a shape with no text frame
+                        shapes?.Add(new Shape(null));
+                        break;
                     case 0x03F8: // MainMaster: no slide's text
                     case 0x0FF0 when instance != 0: // SlideListWithText of the masters or the notes
                         break;
@@ -124,12 +127,23 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public class Shape
     {
+        private readonly TextFrame textFrame;
+
+        /// <summary>
+        /// A shape holding text, or, where text is null, a shape with no text frame.
+        /// </summary>
         internal Shape(string text)
         {
-            TextFrame = new TextFrame { TextRange = new TextRange { Text = text } };
+            if (text != null)
+                textFrame = new TextFrame { TextRange = new TextRange { Text = text } };
         }
 
-        public TextFrame TextFrame { get; }
+        public MsoTriState HasTextFrame => textFrame != null ? MsoTriState.msoTrue : MsoTriState.msoFalse;
+
+        /// <summary>
+        /// Throws for a shape with no text frame, as PowerPoint does.
+        /// </summary>
+        public TextFrame TextFrame => textFrame ?? throw new InvalidOperationException("This shape has no text frame.");
     }
 
     public class TextFrame

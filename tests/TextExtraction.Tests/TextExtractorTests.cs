@@ -65,7 +65,8 @@ namespace TextExtraction.Tests
 
         /// <summary>
         /// sample-crafted.ppt is sample.ppt with slide 1's title made a TextBytesAtom and a text atom
-        /// for slide 2 put in the slide list.
+        /// for slide 2 put in the slide list; sample-picture.ppt is sample.ppt with a picture between
+        /// slide 1's title and body.
         /// </summary>
         [Fact]
         public void PowerPointGivesEachSlidesShapesThenItsNotes()
@@ -73,6 +74,7 @@ namespace TextExtraction.Tests
             Assert.Equal("Spring planPlant tulipsAsk about bulbsSummer plan", Extract(Sample("sample.ppt")));
             Assert.Equal("Spring plan for caf\xe9s!Plant tulipsAsk about bulbsBring roses and sweet herbs.Summer plan",
                 Extract(Sample("sample-crafted.ppt")));
+            Assert.Equal("Spring planPlant tulipsAsk about bulbsSummer plan", Extract(Sample("sample-picture.ppt")));
         }
 
         [Fact]
