@@ -38,20 +38,18 @@ namespace TextExtraction
                 // and WithWindow.
                 presentation = app.Presentations.Open(sFileName,
                             MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoFalse);
-                PowerPoint.TextRange robj;
-                foreach (PowerPoint.Slide master in presentation.Slides)
+                foreach (PowerPoint.Slide slide in presentation.Slides)
                 {
-                    foreach (PowerPoint.Shape shape in master.Shapes)
+                    foreach (PowerPoint.Shape shape in slide.Shapes)
                     {
                         // Shapes without a text frame, such as pictures, throw on TextFrame, so
                         // they are skipped.
                         if (shape.HasTextFrame.Equals(MsoTriState.msoTrue) && (shape.TextFrame.HasText.Equals(MsoTriState.msoTrue)))
                         {
-                            robj = shape.TextFrame.TextRange;
-                            strPPT += robj.Text;
+                            strPPT += shape.TextFrame.TextRange.Text;
                         }
                     }
-                    foreach (PowerPoint.Shape shape in master.NotesPage.Shapes)
+                    foreach (PowerPoint.Shape shape in slide.NotesPage.Shapes)
                     {
                         if (shape.HasTextFrame.Equals(MsoTriState.msoTrue) && shape.TextFrame.HasText.Equals(MsoTriState.msoTrue))
                         {
