@@ -25,14 +25,13 @@ namespace TextExtraction
             try
             {
                 object missing = Type.Missing;
-                object file = sFileName;
 
                 #region
                 app = new ApplicationClass();
 
-                Workbook wbook = app.Workbooks.Open(file.ToString(), missing, missing, missing, missing, missing, missing,
+                Workbook wbook = app.Workbooks.Open(sFileName, missing, missing, missing, missing, missing, missing,
                                 missing, missing, missing, missing, missing, missing, missing, missing);
-                int worksheet = wbook.Worksheets.Count;
+                int sheetCount = wbook.Worksheets.Count;
 
                 int r, c;
 
@@ -42,7 +41,7 @@ namespace TextExtraction
                 // 遍历该区域内的所有单元
                 int irowAllCount = 0;
                 int icolAllCount = 0;
-                for (int sheet = 1; sheet <= worksheet; sheet++)
+                for (int sheet = 1; sheet <= sheetCount; sheet++)
                 {
                     Worksheet wSheet = (Worksheet)wbook.Worksheets[sheet];
                     irowAllCount = wSheet.UsedRange.Cells.Rows.Count;
@@ -56,8 +55,8 @@ namespace TextExtraction
                         {
                             // Text gives the cell as displayed, so numbers come out formatted and
                             // an empty cell still adds its two-space separator.
-                            string name = ((wSheet.UsedRange.Cells[r, c] as Range).Text).ToString() + "  ";
-                            strExcel += name;
+                            string cellText = ((wSheet.UsedRange.Cells[r, c] as Range).Text).ToString() + "  ";
+                            strExcel += cellText;
                         }
                         strExcel += "\r\n";
                     }
